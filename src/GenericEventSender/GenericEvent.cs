@@ -26,8 +26,6 @@ namespace VideoOS.Sdk.GenericEventSender
 		/// <returns>true if sending event succeeds</returns>
 		public bool Trigger(string serverUrl, string genericEvent, Protocol protocolType)
 		{
-            // Stays false only when a protocol value matches no case. Then nothing is sent, yet
-            // success is still set to true below.
             bool returnSuccess = false;
             //http://servername/GenericEvent
             Uri uri = new Uri(serverUrl);
@@ -71,7 +69,8 @@ namespace VideoOS.Sdk.GenericEventSender
                         stream.Close();
                         tcpClient.Close();
                         break;
-
+                    default:
+                        return false;
                 }
                 returnSuccess = true;
             }

@@ -168,12 +168,10 @@ namespace VideoOS.Sdk.SystemInformation
             {
                 if (_node != null)
                 {
-                    // A "connectparam" created below is never appended to _node. In that case the
-                    // new text does not show up in the returned OuterXml.
                     XmlElement xmlElement = _node["connectparam"];
                     if (xmlElement == null)
                     {
-                        xmlElement = _node.OwnerDocument.CreateElement("connectparam");
+                        xmlElement = (XmlElement)_node.AppendChild(_node.OwnerDocument.CreateElement("connectparam"));
                     }
 
                     // Only the token is URL-encoded. For Id "abc" and token "a+b" the result is

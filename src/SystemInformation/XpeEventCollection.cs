@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Xml;
 using VideoOS.Sdk.SystemInformation;
 using VideoOS.Sdk.SystemInformation.ComInterfaces;
+using VideoOS.Common.Proxy.Server;
 
 namespace VideoOS.Sdk.SystemInformation
 {

@@ -12,6 +12,7 @@ namespace VideoOS.Sdk.UI
 	using VideoOS.Sdk.SystemInformation;
 	using VideoOS.Sdk.UI.ComInterfaces;
 	using VideoOS.Sdk.Properties;
+	using VideoOS.Sdk.Central;
 
 	/// <summary>
 	/// The audio control provides support for depicting live, past or pre recorded 
@@ -44,6 +45,23 @@ namespace VideoOS.Sdk.UI
 
 		private PlayDirection _playDirection;
 		private double _playSpeed;
+
+		/// <summary>
+		/// Sent when <see cref="DeviceConnectionState"/> has changed.
+		/// </summary>
+		public event EventHandler<ConnectionStateChangedEventArgs> ConnectionStateChanged;
+
+		/// <summary>
+		/// Creates the control with its audio player and a <see cref="SystemInfo"/> to connect.
+		/// </summary>
+		public AudioControl()
+		{
+			InitializeComponent();
+			_audioPlayerActiveX.OnConnectionAttemptCompleted += _audioPlayerActiveX_OnConnectionAttemptCompleted;
+			_systemInfo = new SystemInfo();
+			_volume = 1.0d;
+			_playSpeed = 1.0d;
+		}
 		
 		/// <summary>
 		/// Dispose() calls Dispose(true)
@@ -346,7 +364,10 @@ namespace VideoOS.Sdk.UI
 			}
 			set 
 			{
+				bool changed = _deviceConnectionState != value;
 				_deviceConnectionState = value;
+				if (changed && ConnectionStateChanged != null)
+					ConnectionStateChanged(this, new ConnectionStateChangedEventArgs(value));
 			}
 		}
 
