@@ -295,7 +295,7 @@ namespace VmsServer
 			{
 				Print("SOAP {0} {1}: fault, {2}", request.Path, name, ex.Message);
 				return new Response(500, "<soap:Envelope xmlns:soap=\"" + SoapNs + "\"><soap:Body><soap:Fault><faultcode>soap:Server</faultcode><faultstring>"
-					+ SecurityEscape(ex.Message) + "</faultstring></soap:Fault></soap:Body></soap:Envelope>");
+					+ SecurityEscape(ex.Message) + "</faultstring><detail /></soap:Fault></soap:Body></soap:Envelope>");
 			}
 		}
 
