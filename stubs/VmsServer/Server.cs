@@ -169,6 +169,7 @@ namespace VmsServer
 		{
 			using (client)
 			{
+				client.NoDelay = true;
 				Stream stream = client.GetStream();
 				Stream reader = new BufferedStream(stream);
 				SpeakSession session = new SpeakSession();
@@ -178,9 +179,8 @@ namespace VmsServer
 					Response response = Handle(request, session);
 					string head = string.Format(CultureInfo.InvariantCulture, "HTTP/1.1 {0} {1}\r\n{2}Content-Type: {3}\r\nContent-Length: {4}\r\n\r\n",
 						response.Status, Reason(response.Status), response.Headers, response.ContentType, response.Body.Length);
-					byte[] headBytes = Encoding.ASCII.GetBytes(head);
-					stream.Write(headBytes, 0, headBytes.Length);
-					stream.Write(response.Body, 0, response.Body.Length);
+					byte[] answer = Encoding.ASCII.GetBytes(head).Concat(response.Body).ToArray();
+					stream.Write(answer, 0, answer.Length);
 				}
 			}
 		}
