@@ -142,10 +142,10 @@ namespace VmsServer
 
 		private class Response
 		{
-			public int Status = 200;
+			public int Status;
 			public string Headers = "";
 			public string ContentType = "text/xml; charset=utf-8";
-			public byte[] Body = new byte[0];
+			public byte[] Body;
 
 			public Response(int status, string body)
 			{
@@ -295,7 +295,7 @@ namespace VmsServer
 			{
 				Print("SOAP {0} {1}: fault, {2}", request.Path, name, ex.Message);
 				return new Response(500, "<soap:Envelope xmlns:soap=\"" + SoapNs + "\"><soap:Body><soap:Fault><faultcode>soap:Server</faultcode><faultstring>"
-					+ SecurityEscape(ex.Message) + "</faultstring><detail /></soap:Fault></soap:Body></soap:Envelope>");
+					+ System.Security.SecurityElement.Escape(ex.Message) + "</faultstring><detail /></soap:Fault></soap:Body></soap:Envelope>");
 			}
 		}
 
@@ -467,11 +467,6 @@ namespace VmsServer
 		private static DateTime Time(string text)
 		{
 			return XmlConvert.ToDateTime(text, XmlDateTimeSerializationMode.Utc);
-		}
-
-		private static string SecurityEscape(string text)
-		{
-			return System.Security.SecurityElement.Escape(text);
 		}
 		#endregion
 
