@@ -144,7 +144,6 @@ namespace VmsServer
 		{
 			public int Status;
 			public string Headers = "";
-			public string ContentType = "text/xml; charset=utf-8";
 			public byte[] Body;
 
 			public Response(int status, string body)
@@ -177,8 +176,8 @@ namespace VmsServer
 				while ((request = ReadRequest(reader, stream)) != null)
 				{
 					Response response = Handle(request, session);
-					string head = string.Format(CultureInfo.InvariantCulture, "HTTP/1.1 {0} {1}\r\n{2}Content-Type: {3}\r\nContent-Length: {4}\r\n\r\n",
-						response.Status, Reason(response.Status), response.Headers, response.ContentType, response.Body.Length);
+					string head = string.Format(CultureInfo.InvariantCulture, "HTTP/1.1 {0} {1}\r\n{2}Content-Type: text/xml; charset=utf-8\r\nContent-Length: {3}\r\n\r\n",
+						response.Status, Reason(response.Status), response.Headers, response.Body.Length);
 					byte[] answer = Encoding.ASCII.GetBytes(head).Concat(response.Body).ToArray();
 					stream.Write(answer, 0, answer.Length);
 				}
