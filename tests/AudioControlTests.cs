@@ -67,6 +67,7 @@ namespace VideoOS.Sdk.Tests
 				Assert.Contains("PlaybackStop", output);
 				Assert.Contains("SetVolume 0.25", output);
 				Assert.Contains("SetMuting True", output);
+				Assert.Contains("Disconnect", PlayerOutput(control.Dispose));
 			}
 		}
 

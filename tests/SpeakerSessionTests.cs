@@ -1,4 +1,9 @@
+using System;
 using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using VideoOS.Sdk.SystemInformation;
 using Xunit;
 
@@ -52,6 +57,60 @@ namespace VideoOS.Sdk.Tests
 				noAnswer.ConnectionTimeout = 500;
 				Assert.False(noAnswer.Connect());
 			}
+		}
+
+		/// <summary>
+		/// An outgoing audio server on a free port of 127.0.0.1 that answers the first request of one
+		/// connection with the pieces, a pause after each, then keeps the connection open a while.
+		/// </summary>
+		private static int AnswerInPieces(params string[] pieces)
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			Thread server = new Thread(delegate ()
+			{
+				using (TcpClient client = listener.AcceptTcpClient())
+				{
+					NetworkStream stream = client.GetStream();
+					stream.Read(new byte[4096], 0, 4096);
+					foreach (string piece in pieces)
+					{
+						byte[] bytes = Encoding.ASCII.GetBytes(piece);
+						stream.Write(bytes, 0, bytes.Length);
+						Thread.Sleep(300);
+					}
+					Thread.Sleep(3000);
+				}
+				listener.Stop();
+			});
+			server.IsBackground = true;
+			server.Start();
+			return ((IPEndPoint)listener.LocalEndpoint).Port;
+		}
+
+		private static SpeakerConnectionClient Client(int port)
+		{
+			SpeakerConnectionClient client = new SpeakerConnectionClient();
+			client.ServerIPAddress = "127.0.0.1";
+			client.ServerPort = port;
+			client.Token = "token";
+			client.DeviceIds = new List<Guid> { Guid.NewGuid() };
+			return client;
+		}
+
+		[Fact]
+		public void ClientReadsAnswerLinesAcrossSegmentsAndFailsCleanlyOnOverlongOnes()
+		{
+			SpeakerConnectionClient split = Client(AnswerInPieces("HTTP/1.1 200 OK\r\nX-Meth", "odName: connect\r\nContent-Length: 0\r\n\r\n"));
+			Assert.True(split.Connect());
+			Assert.True(StandIn.WaitFor(() => split.ClientState == ClientState.Initializing));
+
+			SpeakerConnectionClient overlong = Client(AnswerInPieces(new string('x', 4999) + "\r"));
+			Assert.True(overlong.Connect());
+			Assert.True(StandIn.WaitFor(() => overlong.ClientState == ClientState.ErrorDetected));
+			overlong.Disconnect();
+			Assert.False(overlong.Connect());
+			Assert.False(overlong.Connect());
 		}
 	}
 }

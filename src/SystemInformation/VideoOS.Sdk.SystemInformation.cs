@@ -291,7 +291,10 @@ namespace VideoOS.Sdk.SystemInformation
 				return false;
 
 			if (!ConnectDevices())
+			{
+				StopThread();
 				return false;
+			}
 
 			return true;
 		}//endmethod
@@ -505,6 +508,8 @@ namespace VideoOS.Sdk.SystemInformation
 			int returnCode = -1;
 			int pos;
 			string responseLine = ReadResponseLine();
+			if (responseLine == null)
+				return returnCode;
 			string[] parts = responseLine.Split(new char[] { ' ' }, 3);
 			if (parts.Length != 3)
 			{
@@ -537,6 +542,8 @@ namespace VideoOS.Sdk.SystemInformation
 					for (int count = 1000; !headerEnd && count > 0; count--)
 					{
 						responseLine = ReadResponseLine();
+						if (responseLine == null)
+							return -1;
 						if (responseLine.Length == 0)
 							headerEnd = true;
 						else
@@ -590,6 +597,7 @@ namespace VideoOS.Sdk.SystemInformation
 		/// Purges the CRLF from the input buffer. Data after the CRLF is copied to the 
 		/// beginning of the input buffer.<br />
 		/// InputPos is adjusted based on the amount removed from the buffer.
+		/// Returns null, leaving the buffer as it is, when no CRLF has arrived.
 		/// </summary>
 		private string ReadResponseLine()
 		{
@@ -599,7 +607,7 @@ namespace VideoOS.Sdk.SystemInformation
 			while (!CRLF && loopCount > 0)
 			{
 				pos = 0;
-				while (pos < _inputPos)
+				while (pos + 1 < _inputPos)
 				{
 					if (_inputBuffer[pos] == 0x0D && _inputBuffer[pos + 1] == 0x0A)
 					{
@@ -611,9 +619,12 @@ namespace VideoOS.Sdk.SystemInformation
 				if (!CRLF)
 				{
 					Receive();
+					Thread.Sleep(1);
 					loopCount--;
 				}
 			}
+			if (!CRLF)
+				return null;
 			char[] contentData = _encoding.GetChars(_inputBuffer, 0, pos);
 			string responseLine = new string(contentData);
 			Buffer.BlockCopy(_inputBuffer, pos + 2, _inputBuffer, 0, _inputPos - pos - 2);

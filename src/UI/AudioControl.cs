@@ -79,6 +79,7 @@ namespace VideoOS.Sdk.UI
 			{
 				if ( disposing )
 				{
+					_audioPlayerActiveX.Disconnect();
 					if (components != null)
 					{
 						components.Dispose();
