@@ -210,7 +210,7 @@ namespace VideoOS.Sdk.SystemInformation
 		/// <returns>Enumerator of that enumerates over "SpeakerDevice"</returns>
 		public IEnumerator<SpeakerDevice> GetEnumerator()
 		{
-			return (IEnumerator<SpeakerDevice>)_list.GetEnumerator();
+			return _list.GetEnumerator();
 		}
 		#endregion
 
@@ -218,7 +218,7 @@ namespace VideoOS.Sdk.SystemInformation
 
 		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
 		{
-			return (System.Collections.IEnumerator)_list.GetEnumerator();
+			return _list.GetEnumerator();
 		}
 		#endregion
 	}

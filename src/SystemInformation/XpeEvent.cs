@@ -296,10 +296,10 @@ namespace VideoOS.Sdk.SystemInformation
             // h = 72,000,000,000 ticks = 7,200,000,000 µs.
             TimeSpan durR = new TimeSpan(hoursBefore, 0, 0);
             TimeDuration TimeSpanReverse = new TimeDuration();
-            TimeSpanReverse.MicroSeconds = (((Int64)(durR.Ticks)) / 10);
+            TimeSpanReverse.MicroSeconds = durR.Ticks / 10;
             TimeSpan durA = new TimeSpan(hoursAfter, 0, 0);
             TimeDuration TimeSpanAhead = new TimeDuration();
-            TimeSpanAhead.MicroSeconds = (((Int64)(durA.Ticks)) / 10);
+            TimeSpanAhead.MicroSeconds = durA.Ticks / 10;
             try
             {
                 _alerts = new AlertCollection();

@@ -243,7 +243,7 @@ namespace VideoOS.Sdk.SystemInformation
 
 		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
 		{
-			return ((System.Collections.IList)_list).GetEnumerator();
+			return _list.GetEnumerator();
 		}
 
 		#endregion
