@@ -102,8 +102,7 @@ namespace VideoOS.Sdk.SystemInformation
         public AlertCollection GetAlertsNow(int hoursBefore, int maxCountBefore)
 		{
 			// Uses local time, and the span and count after it are both passed as zero.
-			DateTime datetime = System.DateTime.Now;
-			return GetAlertsAtTime(datetime, hoursBefore, maxCountBefore, 0, 0);
+			return GetAlertsAtTime(DateTime.Now, hoursBefore, maxCountBefore, 0, 0);
 		}
 	}
 }

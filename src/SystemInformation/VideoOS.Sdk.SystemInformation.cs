@@ -448,7 +448,7 @@ namespace VideoOS.Sdk.SystemInformation
 			if (!socketConnected)
 			{
 				_clientState = ClientState.ErrorDetected;
-				FireClientStateEvent(_clientState, "Not able to connect to socket.", null); ;
+				FireClientStateEvent(_clientState, "Not able to connect to socket.", null);
 			}
 
 			while (true)
@@ -517,9 +517,7 @@ namespace VideoOS.Sdk.SystemInformation
 				return returnCode;
 			}
 
-			string stdResponse = parts[0];
 			string codeResponse = parts[1];
-			string phraseResponse = parts[2];
 			try
 			{
 				returnCode = Convert.ToInt32(codeResponse);
@@ -679,14 +677,14 @@ namespace VideoOS.Sdk.SystemInformation
 					if (_failedDeviceIds.Count == _deviceIds.Count)
 					{
 						_clientState = ClientState.ErrorDetected;
-						FireClientStateEvent(_clientState, "Error code:" + returnCode.ToString(), guids); ;
+						FireClientStateEvent(_clientState, "Error code:" + returnCode.ToString(), guids);
 						return;
 					}
 				}
 				else
 				{
 					_clientState = ClientState.ErrorDetected;
-					FireClientStateEvent(_clientState, "Error code:" + returnCode.ToString(), guids); ;
+					FireClientStateEvent(_clientState, "Error code:" + returnCode.ToString(), guids);
 					return;
 				}
 
@@ -932,8 +930,6 @@ namespace VideoOS.Sdk.SystemInformation
 					{
 						bytesRead = _serverSocket.Receive(_inputBuffer, _inputPos, _inputBuffer.Length - _inputPos, SocketFlags.Partial);
 						_inputPos += bytesRead;
-						char[] contentData = _encoding.GetChars(_inputBuffer, 0, _inputPos);
-						string xmlContentData = new string(contentData);
 					}
 					catch (SocketException socketEx)
 					{

@@ -326,8 +326,7 @@ namespace VideoOS.Sdk.SystemInformation
 		{
 			// This uses local time and passes zero for both the hours and the count after the
 			// baseline.
-			DateTime now = DateTime.Now;
-			return GetAlertsAtTime(now, hoursBefore, maxCountBefore, 0, 0);
+			return GetAlertsAtTime(DateTime.Now, hoursBefore, maxCountBefore, 0, 0);
 		}
 	}
 }
