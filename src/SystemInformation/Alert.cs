@@ -69,21 +69,21 @@ namespace VideoOS.Sdk.SystemInformation
             // rebuilt from its string form.
             Guid[] ids = new Guid[1];
             ids[0] = new Guid(Id);
-            TimeSpan ts = new TimeSpan(hoursBefore, 0, 0);
+            TimeSpan before = new TimeSpan(hoursBefore, 0, 0);
             TimeDuration tsBefore = new TimeDuration();
             // TimeDuration counts microseconds while a TimeSpan tick is 100 ns, so ticks are
             // divided by 10; for example, 2 hours is 72,000,000,000 ticks, or 7,200,000,000
             // microseconds.
-            tsBefore.MicroSeconds = ts.Ticks / 10;
-            TimeSpan tsAfter = new TimeSpan(hoursAfter, 0, 0);
-            TimeDuration tsAtfer = new TimeDuration();
-            tsAtfer.MicroSeconds = tsAfter.Ticks / 10;
+            tsBefore.MicroSeconds = before.Ticks / 10;
+            TimeSpan after = new TimeSpan(hoursAfter, 0, 0);
+            TimeDuration tsAfter = new TimeDuration();
+            tsAfter.MicroSeconds = after.Ticks / 10;
 			try
 			{
 				_alerts = new AlertCollection();
                 // Any exception here, including one from a missing SystemInfo, is only traced, and
                 // the method then returns null instead of throwing.
-                _alerts.CreateAlertCollection(_systemInfo.LoginServer.ServerService.AlertsGetAroundWithSpan(_systemInfo.Token, ids,  Time, tsBefore, maxCountBefore, tsAtfer, maxCountAfter));
+                _alerts.CreateAlertCollection(_systemInfo.LoginServer.ServerService.AlertsGetAroundWithSpan(_systemInfo.Token, ids,  Time, tsBefore, maxCountBefore, tsAfter, maxCountAfter));
 				return _alerts;
 			}
 			catch (Exception exc)

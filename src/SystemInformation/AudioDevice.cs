@@ -176,11 +176,11 @@ namespace VideoOS.Sdk.SystemInformation
 
                     // Only the token is URL-encoded. For Id "abc" and token "a+b" the result is
                     // "id=abc&connectiontoken=a%2Bb".
-                    string xmlString = string.Format("id={0}&connectiontoken={1}", Id, HttpUtility.UrlEncode(_systemInfo.Token));
+                    string connectParam = string.Format("id={0}&connectiontoken={1}", Id, HttpUtility.UrlEncode(_systemInfo.Token));
 
                     // This overwrites the text inside the shared configuration document, so later
                     // readers of _node see the latest token.
-                    xmlElement.InnerText = xmlString;
+                    xmlElement.InnerText = connectParam;
 
                     return _node.OuterXml;
                 }
@@ -219,8 +219,8 @@ namespace VideoOS.Sdk.SystemInformation
                 // Port.ToString() uses the current culture, unlike the invariant parse used above.
                 writer.WriteElementString("port", Port.ToString());
 
-                string xmlString = string.Format("id={0}&connectiontoken={1}", Id, HttpUtility.UrlEncode(securityToken));
-                writer.WriteElementString("connectparam", xmlString);
+                string connectParam = string.Format("id={0}&connectiontoken={1}", Id, HttpUtility.UrlEncode(securityToken));
+                writer.WriteElementString("connectparam", connectParam);
 
                 writer.WriteStartElement("userrights");
 

@@ -25,13 +25,13 @@ namespace VideoOS.Sdk.SystemInformation
 		internal void CreateSequenceCollection(RecorderServices.SequenceEntry[] Sequences)
 		{
 			// Create sequencecollection from the recorder sequence entries
-			Sequence ctx;
+			Sequence sequence;
 
 			foreach (RecorderServices.SequenceEntry seq in Sequences)
 			{
 				// Only the begin, trigger and end times are kept from each entry.
-				ctx = new Sequence(seq.TimeBegin, seq.TimeTrigged, seq.TimeEnd);
-				_list.Add(ctx);
+				sequence = new Sequence(seq.TimeBegin, seq.TimeTrigged, seq.TimeEnd);
+				_list.Add(sequence);
 			}
 		}
 

@@ -81,12 +81,12 @@ namespace VideoOS.Sdk.SystemInformation
 			[MethodImplAttribute(MethodImplOptions.Synchronized)]
 			add
 			{
-				cb += value;
+				_clientStateEventHandler += value;
 			}
 			[MethodImplAttribute(MethodImplOptions.Synchronized)]
 			remove
 			{
-				cb -= value;
+				_clientStateEventHandler -= value;
 			}
 		} // event listener
 
@@ -130,9 +130,9 @@ namespace VideoOS.Sdk.SystemInformation
 
 		protected virtual void FireClientStateEvent(ClientState clientState, string ErrorMessage, ArrayList failedDevices)
 		{
-			if (cb != null && !_stopped)
+			if (_clientStateEventHandler != null && !_stopped)
 			{
-				cb(this, new ClientStateEventArgs(clientState, ErrorMessage, failedDevices));
+				_clientStateEventHandler(this, new ClientStateEventArgs(clientState, ErrorMessage, failedDevices));
 			}
 		}//endmethod
 
@@ -657,7 +657,7 @@ namespace VideoOS.Sdk.SystemInformation
 			int requestId = -1;
 			string methodCall = "";
 			ArrayList guids = null;
-			bool device_failed_but_recovereable = false;
+			bool deviceFailedButRecoverable = false;
 			int returnCode = ReadResponse(out requestId, out methodCall, out guids);
 			if (returnCode != 200)
 			{
@@ -670,7 +670,7 @@ namespace VideoOS.Sdk.SystemInformation
 						if (!_failedDeviceIds.Contains(guid))
 						{
 							_failedDeviceIds.Add(guid);
-							device_failed_but_recovereable = true;
+							deviceFailedButRecoverable = true;
 							Trace.WriteLine("OutgoingAudioSocket - failed device: " + guid.ToString());
 						}
 					}
@@ -732,7 +732,7 @@ namespace VideoOS.Sdk.SystemInformation
 					}
 					break;
 				case "speak":
-					if (device_failed_but_recovereable)
+					if (deviceFailedButRecoverable)
 					{
 						FireClientStateEvent(_clientState, "", null); 
 					}
@@ -972,7 +972,7 @@ namespace VideoOS.Sdk.SystemInformation
 		private int _inputPos;
 		private Queue _outputMessageQueue = new Queue();
 		private object _lockObject = new Object();
-		private ClientStateEventHandler cb;
+		private ClientStateEventHandler _clientStateEventHandler;
 		#endregion // class members
 
 	}//endclass

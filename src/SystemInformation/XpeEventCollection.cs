@@ -62,9 +62,9 @@ namespace VideoOS.Sdk.SystemInformation
 		{ // Create eventcollection with SystemInfo.ConfigurationInfo
 			XpeEvent evt;
 			
-			foreach (EventTypeInfo ctx in _systemInfo.ConfigurationInfo.EventTypes)
+			foreach (EventTypeInfo eventTypeInfo in _systemInfo.ConfigurationInfo.EventTypes)
 			{
-				evt = new XpeEvent(_systemInfo, ctx);
+				evt = new XpeEvent(_systemInfo, eventTypeInfo);
 				if (_names.ContainsKey(evt.Id))
 					_list.Remove(_names[evt.Id]);
 
